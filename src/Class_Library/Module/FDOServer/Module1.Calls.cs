@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+
+internal static partial class Module1
+{
+	internal static unsafe Text* blank = (Text*)@new((ulong)sizeof(Text));
+
+	internal static unsafe FDOServer* azq = (FDOServer*)@new((ulong)sizeof(FDOServer));
+
+	internal static unsafe void gec(Text* a, Text* b)
+	{
+		string s = new string(b->p);
+		char* p = (char*)@new((ulong)(s.Length + 1) * 2uL);
+		s.CopyTo(new Span<char>(p, s.Length));
+		delete((void*)a->p);
+		a->p = p;
+	}
+
+	internal static unsafe void ger(Text* a)
+	{
+		delete((void*)a->p);
+		a->p = null;
+	}
+
+	internal static unsafe Responses.Response* dyu(Responses.Response* a)
+	{
+		*a = default(Responses.Response);
+		return a;
+	}
+
+	internal static unsafe void fdu(Requests.Request* a)
+	{
+	}
+
+	internal static unsafe void ewz(Requests.Commit_Request* a)
+	{
+		fdu((Requests.Request*)a);
+	}
+
+	internal static unsafe void gfl(Callback_Base* a)
+	{
+	}
+
+	internal static unsafe void ejp(SizedRecord40* a)
+	{
+	}
+
+	internal static unsafe bool dre(Base_Mapping* a, TD.TiXmlNode* node)
+	{
+		gec(&a->name, &node->value);
+		return a->name.p[0] != '\0';
+	}
+
+	internal static unsafe void CloseStream(Stream_oblazo* a)
+	{
+		((Stream)a->stream.Target).Dispose();
+		a->stream.Free();
+	}
+
+	internal static unsafe void print_line(char* line, bool flag)
+	{
+		Console.WriteLine(new string(line));
+	}
+
+	internal static unsafe void printf_file(char* file, ushort indent)
+	{
+		foreach (string line in File.ReadLines(new string(file)))
+		{
+			fixed (char* p = new string(' ', indent) + line)
+			{
+				print_line(p, false);
+			}
+		}
+	}
+}

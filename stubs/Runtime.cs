@@ -1,0 +1,64 @@
+// Stand-in for the C++ runtime and standard library: operator new and delete, std::map<Text, Text> (fb), std::list (lw), std::istream (to).
+using System.Runtime.InteropServices;
+
+internal static partial class Module1
+{
+	internal static unsafe void* @new(ulong size)
+	{
+		return NativeMemory.AllocZeroed((nuint)size);
+	}
+
+	internal static unsafe void delete(void* p)
+	{
+		NativeMemory.Free(p);
+	}
+
+	internal static unsafe Text* egj(std.fb* a, Text* key)
+	{
+		std.node** n = &a->head;
+		while (*n != null && new string((*n)->key.p) != new string(key->p))
+		{
+			n = &(*n)->next;
+		}
+		if (*n == null)
+		{
+			*n = (std.node*)@new((ulong)sizeof(std.node));
+			gec(&(*n)->key, key);
+		}
+		return &(*n)->value;
+	}
+
+	internal static unsafe void eyd(std.lw* a)
+	{
+		while (a->head != null)
+		{
+			std.node* next = a->head->next;
+			delete((void*)a->head);
+			a->head = next;
+		}
+	}
+}
+
+namespace std
+{
+	internal unsafe struct node
+	{
+		internal node* next;
+		internal Text key;
+		internal Text value;
+	}
+
+	internal unsafe struct fb
+	{
+		internal node* head;
+	}
+
+	internal unsafe struct lw
+	{
+		internal node* head;
+	}
+
+	internal struct to
+	{
+	}
+}
