@@ -15,8 +15,9 @@ internal static partial class Module1
 
 	internal static unsafe Text* egj(std.fb* a, Text* key)
 	{
+		string k = new string(key->p);
 		std.node** n = &a->head;
-		while (*n != null && new string((*n)->key.p) != new string(key->p))
+		while (*n != null && new string((*n)->key.p) != k)
 		{
 			n = &(*n)->next;
 		}
