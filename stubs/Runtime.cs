@@ -13,7 +13,7 @@ internal static partial class Module1
 		NativeMemory.Free(p);
 	}
 
-	internal static unsafe Text* egj(std.fb* a, Text* key)
+	internal static unsafe Text* MapEntry(std.fb* a, Text* key)
 	{
 		string k = new string(key->p);
 		std.node** n = &a->head;
@@ -24,12 +24,12 @@ internal static partial class Module1
 		if (*n == null)
 		{
 			*n = (std.node*)@new((ulong)sizeof(std.node));
-			gec(&(*n)->key, key);
+			AssignText(&(*n)->key, key);
 		}
 		return &(*n)->value;
 	}
 
-	internal static unsafe void eyd(std.lw* a)
+	internal static unsafe void DestroyList(std.lw* a)
 	{
 		while (a->head != null)
 		{

@@ -6,9 +6,9 @@ internal static partial class Module1
 {
 	internal static unsafe Text* blank = (Text*)@new((ulong)sizeof(Text));
 
-	internal static unsafe FDOServer* azq = (FDOServer*)@new((ulong)sizeof(FDOServer));
+	internal static unsafe FDOServer* server = (FDOServer*)@new((ulong)sizeof(FDOServer));
 
-	internal static unsafe void gec(Text* a, Text* b)
+	internal static unsafe void AssignText(Text* a, Text* b)
 	{
 		string s = new string(b->p);
 		char* p = (char*)@new((ulong)(s.Length + 1) * 2uL);
@@ -17,38 +17,38 @@ internal static partial class Module1
 		a->p = p;
 	}
 
-	internal static unsafe void ger(Text* a)
+	internal static unsafe void DestroyText(Text* a)
 	{
 		delete((void*)a->p);
 		a->p = null;
 	}
 
-	internal static unsafe Responses.Response* dyu(Responses.Response* a)
+	internal static unsafe Responses.Response* ConstructResponse(Responses.Response* a)
 	{
 		*a = default(Responses.Response);
 		return a;
 	}
 
-	internal static unsafe void fdu(Requests.Request* a)
+	internal static unsafe void DestroyRequest(Requests.Request* a)
 	{
 	}
 
-	internal static unsafe void ewz(Requests.Commit_Request* a)
+	internal static unsafe void DestroyCommitRequest(Requests.Commit_Request* a)
 	{
-		fdu((Requests.Request*)a);
+		DestroyRequest((Requests.Request*)a);
 	}
 
-	internal static unsafe void gfl(Callback_Base* a)
-	{
-	}
-
-	internal static unsafe void ejp(SizedRecord40* a)
+	internal static unsafe void DestroyCallbackBase(Callback_Base* a)
 	{
 	}
 
-	internal static unsafe bool dre(Base_Mapping* a, TD.TiXmlNode* node)
+	internal static unsafe void DestroySizedRecord40(SizedRecord40* a)
 	{
-		gec(&a->name, &node->value);
+	}
+
+	internal static unsafe bool MapBaseFromNode(Base_Mapping* a, TD.TiXmlNode* node)
+	{
+		AssignText(&a->name, &node->value);
 		return a->name.p[0] != '\0';
 	}
 

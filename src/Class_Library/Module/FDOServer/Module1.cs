@@ -104,7 +104,7 @@ internal static partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool MapPropertyFromNode(Property_Mapping* a, TD.TiXmlNode* node)
 	{
-		return dre((Base_Mapping*)a, node);
+		return MapBaseFromNode((Base_Mapping*)a, node);
 	}
 
 	internal static unsafe Attribute_Mapping_Type GetVertexMappingType(Vertex_Attribute_Mapping* a)
@@ -125,7 +125,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseText(fu* a)
 	{
-		ger((Text*)a);
+		DestroyText((Text*)a);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -136,7 +136,7 @@ internal static partial class Module1
 
 	internal static unsafe FDOServer* GetServer()
 	{
-		return azq;
+		return server;
 	}
 
 	internal static unsafe Responses.Response* CreateResponseForModel(FDOServer* a, Text* model)
@@ -150,7 +150,7 @@ internal static partial class Module1
 		{
 			if (ptr != null)
 			{
-				result = dyu(ptr);
+				result = ConstructResponse(ptr);
 			}
 			else
 			{
@@ -170,7 +170,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseCallback(OpaqueHandle52* a)
 	{
-		gfl((Callback_Base*)a);
+		DestroyCallbackBase((Callback_Base*)a);
 	}
 
 	internal static unsafe void ReleasePoint3d(Point_3d* a)
@@ -199,12 +199,12 @@ internal static partial class Module1
 
 	internal static unsafe void SetProperty(Property_Set* a, Text* key, Text* val)
 	{
-		gec(egj((std.fb*)a, key), val);
+		AssignText(MapEntry((std.fb*)a, key), val);
 	}
 
 	internal static unsafe void ReleaseQueuedRequest(Queued_Request* a)
 	{
-		ger((Text*)a);
+		DestroyText((Text*)a);
 	}
 
 	internal static unsafe void ReleaseLine3d(Line_3d* a)
@@ -221,7 +221,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseOo(SizedRecord40* a)
 	{
-		ejp(a);
+		DestroySizedRecord40(a);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -291,12 +291,12 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseStringAttribute(Requests.String_Attribute* a)
 	{
-		ger((Text*)a);
+		DestroyText((Text*)a);
 	}
 
 	internal static unsafe void ReleaseCapabilitiesRequest(Requests.Capabilities_Request* a)
 	{
-		fdu((Requests.Request*)a);
+		DestroyRequest((Requests.Request*)a);
 	}
 
 	internal static unsafe Requests.Request_Type GetCapabilitiesRequestType(Requests.Capabilities_Request* a)
@@ -321,7 +321,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseFeatureItem(Requests.Feature_Item* a)
 	{
-		eyd((std.lw*)a);
+		DestroyList((std.lw*)a);
 	}
 
 	internal static unsafe Responses.Response* CreateCommitResponse(Requests.Commit_Request* a)
@@ -333,7 +333,7 @@ internal static partial class Module1
 		{
 			if (ptr != null)
 			{
-				result = dyu(ptr);
+				result = ConstructResponse(ptr);
 			}
 			else
 			{
@@ -374,7 +374,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseDeleteFromFeatureRequest(Requests.Delete_From_Feature_Request* a)
 	{
-		ewz((Requests.Commit_Request*)a);
+		DestroyCommitRequest((Requests.Commit_Request*)a);
 	}
 
 	internal static unsafe Requests.Request_Type GetDeleteFromFeatureRequestType(Requests.Delete_From_Feature_Request* a)
@@ -394,7 +394,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseInsertIntoFeatureRequest(Requests.Insert_Into_Feature_Request* a)
 	{
-		ewz((Requests.Commit_Request*)a);
+		DestroyCommitRequest((Requests.Commit_Request*)a);
 	}
 
 	internal static unsafe Requests.Request_Type GetInsertIntoFeatureRequestType(Requests.Insert_Into_Feature_Request* a)
@@ -404,7 +404,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleasePropertyRequest(Requests.Property_Request* a)
 	{
-		fdu((Requests.Request*)a);
+		DestroyRequest((Requests.Request*)a);
 	}
 
 	internal static unsafe Requests.Request_Type GetPropertyRequestType(Requests.Property_Request* a)
@@ -420,7 +420,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseSchemaRequest(Requests.Schema_Request* a)
 	{
-		fdu((Requests.Request*)a);
+		DestroyRequest((Requests.Request*)a);
 	}
 
 	internal static unsafe Requests.Request_Type GetSchemaRequestType(Requests.Schema_Request* a)
@@ -441,7 +441,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseUpdateFeatureRequest(Requests.Update_Feature_Request* a)
 	{
-		ewz((Requests.Commit_Request*)a);
+		DestroyCommitRequest((Requests.Commit_Request*)a);
 	}
 
 	internal static unsafe Requests.Request_Type GetUpdateFeatureRequestType(Requests.Update_Feature_Request* a)
@@ -472,7 +472,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseWfsCapabilitiesRequest(Requests.WFS.WFS_Capabilities_Request* a)
 	{
-		fdu((Requests.Request*)a);
+		DestroyRequest((Requests.Request*)a);
 	}
 
 	internal static unsafe Requests.Request_Type GetWfsCapabilitiesRequestType(Requests.WFS.WFS_Capabilities_Request* a)
@@ -493,7 +493,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseWfsSchemaRequest(Requests.WFS.WFS_Schema_Request* a)
 	{
-		fdu((Requests.Request*)a);
+		DestroyRequest((Requests.Request*)a);
 	}
 
 	internal static unsafe Requests.Request_Type GetWfsSchemaRequestType(Requests.WFS.WFS_Schema_Request* a)
@@ -509,7 +509,7 @@ internal static partial class Module1
 
 	internal static unsafe void SetResponseText(Responses.Response* a, Text* str)
 	{
-		gec(str, blank);
+		AssignText(str, blank);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
