@@ -1,4 +1,4 @@
-// Stand-in for the C++ runtime and standard library: operator new and delete, std::map<Text, Text> (fb), std::list (lw), std::istream (to).
+// Stand-in for the C++ runtime and standard library: operator new and delete, std::map<Text, Text>, std::list, std::istream.
 using System.Runtime.InteropServices;
 
 internal static partial class Module1
@@ -13,7 +13,7 @@ internal static partial class Module1
 		NativeMemory.Free(p);
 	}
 
-	internal static unsafe Text* MapEntry(std.fb* a, Text* key)
+	internal static unsafe Text* MapEntry(std.map* a, Text* key)
 	{
 		string k = new string(key->p);
 		std.node** n = &a->head;
@@ -29,7 +29,7 @@ internal static partial class Module1
 		return &(*n)->value;
 	}
 
-	internal static unsafe void DestroyList(std.lw* a)
+	internal static unsafe void DestroyList(std.list* a)
 	{
 		while (a->head != null)
 		{
@@ -49,17 +49,17 @@ namespace std
 		internal Text value;
 	}
 
-	internal unsafe struct fb
+	internal unsafe struct map
 	{
 		internal node* head;
 	}
 
-	internal unsafe struct lw
+	internal unsafe struct list
 	{
 		internal node* head;
 	}
 
-	internal struct to
+	internal struct istream
 	{
 	}
 }

@@ -13,7 +13,7 @@ namespace TD
 
 namespace irr.io
 {
-	internal struct tp
+	internal struct IrrXMLReader
 	{
 	}
 }

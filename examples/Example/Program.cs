@@ -20,7 +20,7 @@ internal static unsafe class Program
 		Property_Set* set = (Property_Set*)Module1.@new((ulong)sizeof(Property_Set));
 		Module1.SetProperty(set, T("layer"), T("roads"));
 		Module1.SetProperty(set, T("colour"), T("red"));
-		Console.WriteLine("layer = " + new string(Module1.MapEntry((std.fb*)set, T("layer"))->p));
+		Console.WriteLine("layer = " + new string(Module1.MapEntry((std.map*)set, T("layer"))->p));
 		fixed (char* line = "FDO server started")
 		{
 			Module1.message_log_add_line(line);

@@ -53,8 +53,8 @@ public unsafe class Module1Tests
 		Module1.SetProperty(&set, T("name"), T("road"));
 		Module1.SetProperty(&set, T("width"), T("4"));
 		Module1.SetProperty(&set, T("name"), T("rail"));
-		Assert.Equal("rail", new string(Module1.MapEntry((std.fb*)&set, T("name"))->p));
-		Assert.Equal("4", new string(Module1.MapEntry((std.fb*)&set, T("width"))->p));
+		Assert.Equal("rail", new string(Module1.MapEntry((std.map*)&set, T("name"))->p));
+		Assert.Equal("4", new string(Module1.MapEntry((std.map*)&set, T("width"))->p));
 	}
 
 	[Fact]

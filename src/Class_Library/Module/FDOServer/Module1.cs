@@ -199,7 +199,7 @@ internal static partial class Module1
 
 	internal static unsafe void SetProperty(Property_Set* a, Text* key, Text* val)
 	{
-		AssignText(MapEntry((std.fb*)a, key), val);
+		AssignText(MapEntry((std.map*)a, key), val);
 	}
 
 	internal static unsafe void ReleaseQueuedRequest(Queued_Request* a)
@@ -321,7 +321,7 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseFeatureItem(Requests.Feature_Item* a)
 	{
-		DestroyList((std.lw*)a);
+		DestroyList((std.list*)a);
 	}
 
 	internal static unsafe Responses.Response* CreateCommitResponse(Requests.Commit_Request* a)
@@ -513,7 +513,7 @@ internal static partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ParseBoxXml(GeometryOperands.Box* a, irr.io.tp* xml)
+	internal static unsafe bool ParseBoxXml(GeometryOperands.Box* a, irr.io.IrrXMLReader* xml)
 	{
 		return true;
 	}
@@ -523,13 +523,13 @@ internal static partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ParsePolygonXml(GeometryOperands.Polygon* a, irr.io.tp* xml)
+	internal static unsafe bool ParsePolygonXml(GeometryOperands.Polygon* a, irr.io.IrrXMLReader* xml)
 	{
 		return true;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool ReadPolygonStream(GeometryOperands.Polygon* a, std.to* @is)
+	internal static unsafe bool ReadPolygonStream(GeometryOperands.Polygon* a, std.istream* @is)
 	{
 		return true;
 	}

@@ -32,7 +32,7 @@ internal struct Error_Log_Messages
 
 internal struct Property_Set
 {
-	internal std.fb map;
+	internal std.map map;
 }
 
 internal struct Base_Mapping
@@ -202,7 +202,7 @@ namespace Requests
 
 	internal struct Feature_Item
 	{
-		internal std.lw list;
+		internal std.list list;
 	}
 
 	internal struct Request
