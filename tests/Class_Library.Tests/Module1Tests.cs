@@ -61,7 +61,7 @@ public unsafe class Module1Tests
 	public void ReleaseTextEmptiesAndSetResponseTextBlanks()
 	{
 		Text* text = T("kept");
-		Module1.ReleaseText((fu*)text);
+		Module1.ReleaseText(text);
 		Assert.True(text->p == null);
 		text = T("old");
 		Module1.SetResponseText(null, text);

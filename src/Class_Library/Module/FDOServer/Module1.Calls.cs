@@ -52,7 +52,7 @@ internal static partial class Module1
 		return a->name.p[0] != '\0';
 	}
 
-	internal static unsafe void CloseStream(Stream_oblazo* a)
+	internal static unsafe void CloseStream(Log_Stream* a)
 	{
 		((Stream)a->stream.Target).Dispose();
 		a->stream.Free();

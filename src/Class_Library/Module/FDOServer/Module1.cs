@@ -8,12 +8,12 @@ internal static partial class Module1
 
 	internal static unsafe void ReleaseMessageLog(Message_Log_Messages* a)
 	{
-		CloseStream((Stream_oblazo*)a);
+		CloseStream((Log_Stream*)a);
 	}
 
 	internal static unsafe void ReleaseErrorLog(Error_Log_Messages* a)
 	{
-		CloseStream((Stream_oblazo*)a);
+		CloseStream((Log_Stream*)a);
 	}
 
 	internal static unsafe void ReleaseBaseMapping(Base_Mapping* a)
@@ -123,9 +123,9 @@ internal static partial class Module1
 		return true;
 	}
 
-	internal static unsafe void ReleaseText(fu* a)
+	internal static unsafe void ReleaseText(Text* a)
 	{
-		DestroyText((Text*)a);
+		DestroyText(a);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -168,7 +168,7 @@ internal static partial class Module1
 		return result;
 	}
 
-	internal static unsafe void ReleaseCallback(OpaqueHandle52* a)
+	internal static unsafe void ReleaseCallback(Callback* a)
 	{
 		DestroyCallbackBase((Callback_Base*)a);
 	}

@@ -5,29 +5,24 @@ internal unsafe struct Text
 	internal char* p;
 }
 
-internal struct fu
-{
-	internal Text text;
-}
-
 internal struct Queued_Request
 {
 	internal Text text;
 }
 
-internal struct Stream_oblazo
+internal struct Log_Stream
 {
 	internal GCHandle stream;
 }
 
 internal struct Message_Log_Messages
 {
-	internal Stream_oblazo stream;
+	internal Log_Stream stream;
 }
 
 internal struct Error_Log_Messages
 {
-	internal Stream_oblazo stream;
+	internal Log_Stream stream;
 }
 
 internal struct Property_Set
@@ -120,7 +115,7 @@ internal struct Callback_Base
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 52)]
-internal struct OpaqueHandle52
+internal struct Callback
 {
 }
 
