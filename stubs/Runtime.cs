@@ -34,7 +34,7 @@ internal static partial class Module1
 		while (a->head != null)
 		{
 			std.node* next = a->head->next;
-			delete((void*)a->head);
+			delete(a->head);
 			a->head = next;
 		}
 	}

@@ -13,13 +13,13 @@ internal static partial class Module1
 		string s = new string(b->p);
 		char* p = (char*)@new((ulong)(s.Length + 1) * 2uL);
 		s.CopyTo(new Span<char>(p, s.Length));
-		delete((void*)a->p);
+		delete(a->p);
 		a->p = p;
 	}
 
 	internal static unsafe void DestroyText(Text* a)
 	{
-		delete((void*)a->p);
+		delete(a->p);
 		a->p = null;
 	}
 

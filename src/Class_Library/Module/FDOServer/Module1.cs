@@ -143,7 +143,7 @@ internal static partial class Module1
 	{
 		ProjectContains(current_project, model);
 		IsProjectLoaded(current_project, 0);
-		Responses.Response* ptr = (Responses.Response*)@new(56uL);
+		Responses.Response* ptr = (Responses.Response*)@new((ulong)sizeof(Responses.Response));
 		bool flag = false;
 		Responses.Response* result;
 		try
@@ -162,7 +162,7 @@ internal static partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)ptr);
+				delete(ptr);
 			}
 		}
 		return result;
@@ -326,7 +326,7 @@ internal static partial class Module1
 
 	internal static unsafe Responses.Response* CreateCommitResponse(Requests.Commit_Request* a)
 	{
-		Responses.Response* ptr = (Responses.Response*)@new(56uL);
+		Responses.Response* ptr = (Responses.Response*)@new((ulong)sizeof(Responses.Response));
 		bool flag = false;
 		Responses.Response* result;
 		try
@@ -345,7 +345,7 @@ internal static partial class Module1
 		{
 			if (!flag)
 			{
-				delete((void*)ptr);
+				delete(ptr);
 			}
 		}
 		return result;
