@@ -3,7 +3,7 @@ using System.IO;
 
 internal static unsafe class Program
 {
-	private static Text* T(string s)
+	private static Text* NewText(string s)
 	{
 		Text* t = (Text*)Module1.@new((ulong)sizeof(Text));
 		fixed (char* p = s)
@@ -18,9 +18,9 @@ internal static unsafe class Program
 	private static void Main()
 	{
 		Property_Set* set = (Property_Set*)Module1.@new((ulong)sizeof(Property_Set));
-		Module1.SetProperty(set, T("layer"), T("roads"));
-		Module1.SetProperty(set, T("colour"), T("red"));
-		Console.WriteLine("layer = " + new string(Module1.MapEntry((std.map*)set, T("layer"))->p));
+		Module1.SetProperty(set, NewText("layer"), NewText("roads"));
+		Module1.SetProperty(set, NewText("colour"), NewText("red"));
+		Console.WriteLine("layer = " + new string(Module1.MapEntry((std.map*)set, NewText("layer"))->p));
 		fixed (char* line = "FDO server started")
 		{
 			Module1.message_log_add_line(line);
@@ -33,7 +33,7 @@ internal static unsafe class Program
 		}
 		FDOServer* server = Module1.GetServer();
 		Console.WriteLine("server: " + (server != null ? "present" : "null"));
-		Responses.Response* response = Module1.CreateResponseForModel(server, T("site"));
+		Responses.Response* response = Module1.CreateResponseForModel(server, NewText("site"));
 		Console.WriteLine("response for model: " + (response != null ? "created" : "null"));
 		Console.WriteLine("WFS capabilities request type: " + Module1.GetWfsCapabilitiesRequestType(null));
 		Console.WriteLine("WMS map request type: " + Module1.GetWmsMapRequestType(null));

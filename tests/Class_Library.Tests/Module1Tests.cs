@@ -5,7 +5,7 @@ using Xunit;
 
 public unsafe class Module1Tests
 {
-	private static Text* T(string s)
+	private static Text* NewText(string s)
 	{
 		Text* t = (Text*)Module1.@new((ulong)sizeof(Text));
 		fixed (char* p = s)
@@ -50,20 +50,20 @@ public unsafe class Module1Tests
 	public void SetPropertyStoresAndReplacesByKey()
 	{
 		Property_Set set = default;
-		Module1.SetProperty(&set, T("name"), T("road"));
-		Module1.SetProperty(&set, T("width"), T("4"));
-		Module1.SetProperty(&set, T("name"), T("rail"));
-		Assert.Equal("rail", new string(Module1.MapEntry((std.map*)&set, T("name"))->p));
-		Assert.Equal("4", new string(Module1.MapEntry((std.map*)&set, T("width"))->p));
+		Module1.SetProperty(&set, NewText("name"), NewText("road"));
+		Module1.SetProperty(&set, NewText("width"), NewText("4"));
+		Module1.SetProperty(&set, NewText("name"), NewText("rail"));
+		Assert.Equal("rail", new string(Module1.MapEntry((std.map*)&set, NewText("name"))->p));
+		Assert.Equal("4", new string(Module1.MapEntry((std.map*)&set, NewText("width"))->p));
 	}
 
 	[Fact]
 	public void ReleaseTextEmptiesAndSetResponseTextBlanks()
 	{
-		Text* text = T("kept");
+		Text* text = NewText("kept");
 		Module1.ReleaseText(text);
 		Assert.True(text->p == null);
-		text = T("old");
+		text = NewText("old");
 		Module1.SetResponseText(null, text);
 		Assert.Equal("", new string(text->p));
 	}
@@ -82,7 +82,7 @@ public unsafe class Module1Tests
 	[Fact]
 	public void ResponsesAreNewAndZeroed()
 	{
-		Responses.Response* model = Module1.CreateResponseForModel(Module1.GetServer(), T("site"));
+		Responses.Response* model = Module1.CreateResponseForModel(Module1.GetServer(), NewText("site"));
 		Responses.Response* commit = Module1.CreateCommitResponse(null);
 		Assert.True(model != null && commit != null && model != commit);
 		Assert.Equal(new byte[56], new Span<byte>(model, 56).ToArray());
@@ -94,7 +94,7 @@ public unsafe class Module1Tests
 	{
 		Property_Mapping mapping = default;
 		TD.TiXmlNode node = default;
-		node.value = *T("height");
+		node.value = *NewText("height");
 		Assert.True(Module1.MapPropertyFromNode(&mapping, &node));
 		Assert.Equal("height", new string(mapping.mapping.name.p));
 		node.value = default;
